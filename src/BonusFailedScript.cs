@@ -18,9 +18,10 @@ public class BonusFailedScript : MonoBehaviour
     }
 
     /// <summary>
-    /// This does nothing, so the collect button has no effect on this panel.
+    /// The collect button closes this panel.
     /// </summary>
     public void ButtonPressed()
     {
+        DestroyObject(gameObject);
     }
 }

@@ -20,6 +20,6 @@ public class BonusWinScript : MonoBehaviour
 
     public void ButtonPressed()
     {
-
+        DestroyObject(gameObject);
     }
 }

@@ -200,8 +200,8 @@ public class CrossGameBanner : MonoBehaviour
     }
 
     /// <summary>
-    /// The last frame is index TotalQtyFrames-1 when playing forward only, or index 0 once the
-    /// backward pass has started.
+    /// AnimationFrameIndex is the next frame's: playing forward only, frame TotalQtyFrames-1 has
+    /// been shown once it reaches TotalQtyFrames; back and forth, once it is 0 on the way back.
     /// </summary>
     bool IsLastAnimImage ()
                                {
@@ -210,7 +210,7 @@ public class CrossGameBanner : MonoBehaviour
         if (!BannerAdsFileRec.ShowedStoreFileRec.AnimNeedPlayBack)
                                {
             if (AnimationFrameIndex >=
-                BannerAdsFileRec.ShowedStoreFileRec.TotalQtyFrames - 1)
+                BannerAdsFileRec.ShowedStoreFileRec.TotalQtyFrames)
                                {
                 Result = true;
             }

@@ -1,0 +1,34 @@
+/// <summary>
+/// Interstitials through the AppLovin SDK, whose events AppLovinController hands on here.
+/// </summary>
+public class AdsSystemAppLovin
+{
+    public bool IsInterstitialLoaded;
+
+    public void Init(string ListenerName)
+    {
+        AppLovin.SetUnityAdListener(ListenerName);
+        AppLovin.PreloadInterstitial();
+    }
+
+    public void AppLovingLoaded()
+    {
+        IsInterstitialLoaded = true;
+    }
+
+    public void AppLovingFailed()
+    {
+        IsInterstitialLoaded = false;
+    }
+
+    public void AppLovingDismissed()
+    {
+        AppLovin.PreloadInterstitial();
+    }
+
+    public void Show()
+    {
+        IsInterstitialLoaded = false;
+        AppLovin.ShowInterstitial();
+    }
+}

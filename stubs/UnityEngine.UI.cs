@@ -1,0 +1,23 @@
+// Stand-in for Unity's UI module (UnityEngine.UI): the RawImage that shows a texture, and Text.
+namespace UnityEngine.UI
+{
+    public class RawImage : MonoBehaviour
+    {
+        public Texture texture;
+
+        public RectTransform rectTransform => (RectTransform)transform;
+
+        public void SetNativeSize()
+        {
+        }
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            Engine.Print(gameObject.name + " fades to alpha " + alpha + " in " + duration + " s");
+        }
+    }
+
+    public class Text : MonoBehaviour
+    {
+    }
+}
