@@ -19,16 +19,16 @@ public class GameTests
 
     static string Seen(Action Play)
     {
-        TextWriter Console = System.Console.Out;
+        TextWriter Before = Console.Out;
         StringWriter Screen = new StringWriter();
-        System.Console.SetOut(Screen);
+        Console.SetOut(Screen);
         try
         {
             Play();
         }
         finally
         {
-            System.Console.SetOut(Console);
+            Console.SetOut(Before);
         }
         return Screen.ToString();
     }
