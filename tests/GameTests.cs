@@ -153,8 +153,9 @@ public class GameTests
         Cards[1].SubWeight = SubWeight;
         Cards[1].CardPressed();
 
-        Assert.Equal(Win, Slot.CurrentMiniGame.GetComponent<MiniGame2xMultipleScript>().WinScores);
-        Assert.Equal("WINS: " + Win, Slot.CurrentMiniGame.GetComponent<MiniGame2xMultipleScript>().WinText.GetComponent<TextMesh>().text);
+        MiniGame2xMultipleScript MiniGame = Slot.CurrentMiniGame.GetComponent<MiniGame2xMultipleScript>();
+        Assert.Equal(Win, MiniGame.WinScores);
+        Assert.Equal("WINS: " + Win, MiniGame.WinText.GetComponent<TextMesh>().text);
         Assert.Null(Cards[1].CardShirtInstance);
     }
 
