@@ -47,8 +47,8 @@ public class CrossGameBanner : MonoBehaviour
     void OnDestroy ()
     {
         StopAllCoroutines ();
-        // This clears every DOTween tween in the game, not only this banner's.
-        DOTween.Clear ( false );
+        // Only this banner's own tweens end; the game's others run on.
+        DOTween.Kill ( transform );
     }
 
     void Update()
@@ -384,6 +384,8 @@ public class CrossGameBanner : MonoBehaviour
         if (NeedChangeImage)
                                {
             ShowNextAnimFrame ();
+            // Shown with no fade-in, so full alpha again after a fade-out.
+            AnimationFade (0, 1.0f);
         }
 
         AnimationTimer = 0.0f;

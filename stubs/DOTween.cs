@@ -1,5 +1,5 @@
-// Stand-in for DOTween (DG.Tweening): nothing in the game makes a tween, so Init and Clear have
-// nothing to set up or to clear.
+// Stand-in for DOTween (DG.Tweening): nothing in the game makes a tween, so Init has nothing to set
+// up and Kill nothing to end.
 namespace DG.Tweening
 {
     public static class DOTween
@@ -8,7 +8,7 @@ namespace DG.Tweening
         {
         }
 
-        public static void Clear(bool destroy)
+        public static void Kill(object targetOrId)
         {
         }
     }

@@ -11,9 +11,16 @@ namespace UnityEngine.UI
         {
         }
 
+        float alpha = 1;
+
+        /// <summary>A fade to the alpha that the image already has changes nothing on screen.</summary>
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
-            Engine.Print(gameObject.name + " fades to alpha " + alpha + " in " + duration + " s");
+            if (alpha != this.alpha)
+            {
+                this.alpha = alpha;
+                Engine.Print(gameObject.name + " fades to alpha " + alpha + " in " + duration + " s");
+            }
         }
     }
 

@@ -306,13 +306,25 @@ public class GameTests
     [Fact]
     public void BannerFadesOnlyWhenAFadeIsSet()
     {
-        AdsSceneManager Ads = Banner(r => { r.DurationFadeBeforeShow = 0.5f; r.DurationFadeAfterShow = 0.5f; });
+        Banner(r => { r.DurationFadeBeforeShow = 0.5f; r.DurationFadeAfterShow = 0.5f; });
         string Shown = Seen(() => Engine.Run(8));
         Assert.Contains("BannerAnimation fades to alpha 1 in 0.5 s", Shown);
         Assert.Contains("BannerAnimation fades to alpha 0 in 0.5 s", Shown);
 
-        Ads = Banner(r => { });
+        Engine.Reset();
+        Banner(r => { });
         Assert.DoesNotContain("fades", Seen(() => Engine.Run(8)));
+    }
+
+    /// <summary>Faded out at the cycle's end, or after each frame, the next frame shows again.</summary>
+    [Theory]
+    [InlineData(0, 12)]
+    [InlineData(1, 3)]
+    public void BannerWithNoFadeInShowsTheNextFrameAfterAFadeOut(int FadesAllFrame, float Seconds)
+    {
+        Banner(r => { r.DurationFadeAfterShow = 0.5f; r.FadesAllFrame = FadesAllFrame; });
+        string[] Fades = Array.FindAll(Seen(() => Engine.Run(Seconds)).Split(Environment.NewLine), Line => Line.Contains("fades"));
+        Assert.Equal(new[] { "BannerAnimation fades to alpha 0 in 0.5 s", "BannerAnimation fades to alpha 1 in 0 s" }, Fades);
     }
 
     [Fact]
