@@ -85,12 +85,12 @@ public class BonusGameScript : MonoBehaviour
         SlotScript.PlaySoundBackgroundBonusGame();
     }
 
-    public void ShipWasPressed(ShipScript DoorPressed)
+    public void ShipWasPressed(ShipScript ShipPressed)
     {
-        StartCoroutine(MainShipFire(DoorPressed));
+        StartCoroutine(MainShipFire(ShipPressed));
     }
 
-    IEnumerator MainShipFire(ShipScript DoorPressed)
+    IEnumerator MainShipFire(ShipScript ShipPressed)
     {
         // IsBlockedPress stops overlapping shots. It is released only after a successful hit, so a
         // miss keeps input blocked until the round ends.
@@ -103,18 +103,18 @@ public class BonusGameScript : MonoBehaviour
                 ship.GetComponent<ShipScript>().CannonPoint.SetActive(false);
             }
 
-            DoorPressed.CannonPoint.SetActive(true);
+            ShipPressed.CannonPoint.SetActive(true);
 
             // The result is fixed before the animation plays, so the sound chosen matches the
             // outcome.
-            bool IsFailFire = DoorPressed.WinIndex == LoseIndex;
+            bool IsFailFire = ShipPressed.WinIndex == LoseIndex;
 
             if (MainShipFirePrefab != null)
             {
                 MainShipFireInstance = Instantiate(MainShipFirePrefab, new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
 
                 MainShipFireInstance.transform.SetParent(transform);
-                MainShipFireInstance.transform.localPosition = DoorPressed.FirePoint.transform.localPosition;
+                MainShipFireInstance.transform.localPosition = ShipPressed.FirePoint.transform.localPosition;
                 MainShipFireInstance.transform.localScale = new Vector3(1, 1, 1);
 
                 MainShipFireInstance.GetComponent<SpriteRenderer>().sortingOrder = 118;
@@ -136,32 +136,32 @@ public class BonusGameScript : MonoBehaviour
 
             if (IsFailFire)
             {
-                StartCoroutine(MainFireMissing(DoorPressed));
+                StartCoroutine(MainFireMissing(ShipPressed));
             }
             else
             {
-                StartCoroutine(MainFireMissingOk(DoorPressed));
+                StartCoroutine(MainFireMissingOk(ShipPressed));
             }
         }
     }
 
-    IEnumerator MainFireMissingOk(ShipScript DoorPressed)
+    IEnumerator MainFireMissingOk(ShipScript ShipPressed)
     {
-        ShowScores (DoorPressed.ScoresPoint);
+        ShowScores (ShipPressed.ScoresPoint);
 
         if (ShipDestructionPrefab != null)
         {
             // The ship is flagged destroyed and hidden only when the destruction prefab is set.
             // Without it, input stays blocked.
-            DoorPressed.gameObject.SetActive(false);
-            DoorPressed.IsDestroig = true;
+            ShipPressed.gameObject.SetActive(false);
+            ShipPressed.IsDestroig = true;
 
             ShipDestructionInstance = Instantiate(ShipDestructionPrefab, new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
 
             ShipDestructionInstance.transform.SetParent(transform);
-            ShipDestructionInstance.transform.localPosition = DoorPressed.gameObject.transform.localPosition;
+            ShipDestructionInstance.transform.localPosition = ShipPressed.gameObject.transform.localPosition;
             ShipDestructionInstance.transform.localScale = new Vector3(1, 1, 1);
-            ShipDestructionInstance.transform.localScale = DoorPressed.gameObject.transform.localScale;
+            ShipDestructionInstance.transform.localScale = ShipPressed.gameObject.transform.localScale;
 
             ShipDestructionInstance.GetComponent<SpriteRenderer>().sortingOrder = 118;
 
@@ -173,14 +173,14 @@ public class BonusGameScript : MonoBehaviour
         }
     }
 
-    IEnumerator MainFireMissing(ShipScript DoorPressed)
+    IEnumerator MainFireMissing(ShipScript ShipPressed)
     {
         if (WaterPrefab != null)
         {
             WaterInstance = Instantiate(WaterPrefab, new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
 
             WaterInstance.transform.SetParent(transform);
-            WaterInstance.transform.localPosition = DoorPressed.MissingPoint.transform.localPosition;
+            WaterInstance.transform.localPosition = ShipPressed.MissingPoint.transform.localPosition;
             WaterInstance.transform.localScale = new Vector3(1, 1, 1);
 
             WaterInstance.GetComponent<SpriteRenderer>().sortingOrder = 118;
@@ -191,20 +191,20 @@ public class BonusGameScript : MonoBehaviour
             WaterInstance = null;
         }
 
-        StartCoroutine(FireEnemy(DoorPressed));
+        StartCoroutine(FireEnemy(ShipPressed));
     }
 
-    IEnumerator FireEnemy(ShipScript DoorPressed)
+    IEnumerator FireEnemy(ShipScript ShipPressed)
     {
         if (ShipFirePrefab != null)
         {
-            DoorPressed.gameObject.SetActive(false);
+            ShipPressed.gameObject.SetActive(false);
 
             ShipFireInstance = Instantiate(ShipFirePrefab, new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
             ShipFireInstance.transform.SetParent(transform);
-            ShipFireInstance.transform.localPosition = DoorPressed.gameObject.transform.localPosition;
+            ShipFireInstance.transform.localPosition = ShipPressed.gameObject.transform.localPosition;
             ShipFireInstance.transform.localScale = new Vector3(1, 1, 1);
-            ShipFireInstance.transform.localScale = DoorPressed.gameObject.transform.localScale;
+            ShipFireInstance.transform.localScale = ShipPressed.gameObject.transform.localScale;
 
             ShipFireInstance.GetComponent<SpriteRenderer>().sortingOrder = 118;
 
@@ -273,8 +273,8 @@ public class BonusGameScript : MonoBehaviour
             FrameInstance.transform.localPosition = new Vector2(0, 0);
 			FrameInstance.transform.localScale = new Vector3(1, 1, 1);
 
-            BonusWinScript BonusFail = FrameInstance.GetComponent<BonusWinScript>();
-            BonusFail.SetText(TotalWinScores);
+            BonusWinScript BonusWin = FrameInstance.GetComponent<BonusWinScript>();
+            BonusWin.SetText(TotalWinScores);
 
             yield return new WaitForSeconds(2.5f);
         }
