@@ -11,17 +11,17 @@ public class AdsSystemAppLovin
         AppLovin.PreloadInterstitial();
     }
 
-    public void AppLovingLoaded()
+    public void AppLovinLoaded()
     {
         IsInterstitialLoaded = true;
     }
 
-    public void AppLovingFailed()
+    public void AppLovinFailed()
     {
         IsInterstitialLoaded = false;
     }
 
-    public void AppLovingDismissed()
+    public void AppLovinDismissed()
     {
         AppLovin.PreloadInterstitial();
     }

@@ -24,20 +24,20 @@ public class AppLovinController : MonoBehaviour
         } else
         if (ev.Contains ("HIDDENINTER")) {
             if (AdsAppLovin != null) {
-                AdsAppLovin.AppLovingDismissed ();
+                AdsAppLovin.AppLovinDismissed ();
             }
         } else
         if (ev.Contains ("LOADEDINTER"))
                                  {
             if (AdsAppLovin != null)
                                  {
-                AdsAppLovin.AppLovingLoaded ();
+                AdsAppLovin.AppLovinLoaded ();
             }
         } else
         if (string.Equals (ev, "LOADINTERFAILED")) {
             if (AdsAppLovin != null)
                                  {
-                AdsAppLovin.AppLovingFailed ();
+                AdsAppLovin.AppLovinFailed ();
             }
         }
     }
