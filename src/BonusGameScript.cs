@@ -154,7 +154,7 @@ public class BonusGameScript : MonoBehaviour
             // The ship is flagged destroyed and hidden only when the destruction prefab is set.
             // Without it, input stays blocked.
             ShipPressed.gameObject.SetActive(false);
-            ShipPressed.IsDestroig = true;
+            ShipPressed.IsDestroyed = true;
 
             ShipDestructionInstance = Instantiate(ShipDestructionPrefab, new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
 

@@ -66,7 +66,7 @@ public class CrossGameBanner : MonoBehaviour
             AnimationTimer += Time.deltaTime;
             if (AnimationTimer >= LimitAnimationTimer)
                                {
-                SeNextAnimationStep ();
+                SetNextAnimationStep ();
             }
         }
     }
@@ -251,7 +251,7 @@ public class CrossGameBanner : MonoBehaviour
     /// <summary>
     /// Each call handles the end of the current state and starts the next one with a fresh timer.
     /// </summary>
-    void SeNextAnimationStep ()
+    void SetNextAnimationStep ()
                                {
         if (BannerAdsFileRec.ShowedStoreFileRec == null)
                                {

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 
 public class GameSparksController: MonoBehaviour
 {
-    private bool RunnignGameSpark;
+    private bool RunningGameSpark;
 
     public GameSparksSettings settings;
 
     void Start()
     {
-        RunnignGameSpark = false;
+        RunningGameSpark = false;
     }
 
     /// <summary>
@@ -19,9 +19,9 @@ public class GameSparksController: MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (!RunnignGameSpark)
+        if (!RunningGameSpark)
         {
-            RunnignGameSpark = true;
+            RunningGameSpark = true;
             StartCoroutine (StartLoadAds ());
         }
     }

@@ -11,7 +11,7 @@ public class ShipScript : MonoBehaviour
     public GameObject MissingPoint;
 
     public int WinIndex;
-    public bool IsDestroig;
+    public bool IsDestroyed;
 
     void OnMouseUp()
     {
