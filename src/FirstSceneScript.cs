@@ -25,10 +25,10 @@ public class FirstSceneScript : MonoBehaviour
 		{
         AdsSystem_Manager.Instance.ShowInterstitial (AdsSystem_Manager.EnumPlaceInterstitial.StartGame);
 
-        GameObject SlotManager = GameObject.FindGameObjectWithTag("SceneManager");
-        if (SlotManager != null)
+        GameObject SceneManagerObject = GameObject.FindGameObjectWithTag("SceneManager");
+        if (SceneManagerObject != null)
         {
-            AdsSceneManager SManager = SlotManager.GetComponent<AdsSceneManager> ();
+            AdsSceneManager SManager = SceneManagerObject.GetComponent<AdsSceneManager> ();
             if (SManager != null)
             {
                 SManager.InitSceneManager(false);
